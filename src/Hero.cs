@@ -658,11 +658,11 @@ public class Hero : MonoBehaviour {
 
         lastConect = coll.gameObject;
 
-        // Any contact while grounded resets stage and gravity. The first landing in Prepare starts
+        // Any contact while grounded resets stage and gravity. The first landing in Start starts
         // the game.
         if (listGround.Count > 0)
         {
-            if(GameStage.Type == GameStageType.Prepare)
+            if(GameStage.Type == GameStageType.Start)
             {
                 //start game
                 GameStage.Type = GameStageType.Play;

@@ -1,0 +1,25 @@
+// Stand-in for the Unity engine (not the engine itself): the camera and the screen, as values; no rendering.
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        public float orthographicSize = 5;
+
+        /// <summary>The active camera tagged MainCamera.</summary>
+        public static Camera main
+        {
+            get
+            {
+                foreach (var go in Engine.Live())
+                    if (go.tag == "MainCamera" && go.GetComponent<Camera>() is Camera camera) return camera;
+                return null;
+            }
+        }
+    }
+
+    public static class Screen
+    {
+        public static int width = 1920;
+        public static int height = 1080;
+    }
+}
