@@ -26,7 +26,7 @@ public class EnemyGroup : MonoBehaviour {
 			AddEnemy();
 		}
 		// Destroyed foes compare equal to null in Unity, and one is removed each frame.
-		listEnemys.Remove(null);
+		listEnemys.Remove(listEnemys.Find(go => go == null));
     }
 	
 	private void AddEnemy()

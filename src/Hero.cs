@@ -251,9 +251,9 @@ public class Hero : MonoBehaviour {
 
     void FixedUpdate()
     {
-        // Remove(null) drops only one destroyed shuriken per call. With at most two in flight, one
-        // physics step per destroyed shuriken clears the list.
-        listShuriken.Remove(null);
+        // Drops one destroyed shuriken per call. With at most two in flight, one physics step per
+        // destroyed shuriken clears the list.
+        listShuriken.Remove(listShuriken.Find(go => go == null));
         //判斷角色速度，決定下墜動畫
         if (stage == HeroStage.Jump)
         {

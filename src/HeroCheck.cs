@@ -22,7 +22,7 @@ public class HeroCheck : MonoBehaviour {
     void Update () {
         transform.position = heroTranform.position;
         // Removes at most one destroyed enemy per frame.
-        listEnemyConnect.Remove(null);
+        listEnemyConnect.Remove(listEnemyConnect.Find(go => go == null));
     }
 
     void OnTriggerEnter2D(Collider2D coll)
