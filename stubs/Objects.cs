@@ -96,14 +96,14 @@ namespace UnityEngine
             return value;
         }
 
-        public static T FindObjectOfType<T>() where T : Component
+        /// <summary>The components of that type on the active objects of the scene.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Component
         {
+            var list = new List<T>();
             foreach (var go in Engine.Live())
-            {
-                var c = go.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return null;
+                foreach (var c in go.components)
+                    if (c is T t) list.Add(t);
+            return list.ToArray();
         }
     }
 
