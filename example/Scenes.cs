@@ -199,8 +199,10 @@ public static class Scenes
         startGame.enemyGO = Make("Kidnapper", intro.transform, 4, -2);
         Clip.Add(intro, null, (0.5f, "BeginJump"), (1.2f, "AnimationDone"));
 
+        // One floor collider: a foe that dies in the air pays once it lands, so it must not meet the
+        // seam of two ground colliders at once. The tiles that GroundGroupControl lays are its look.
+        Box(Make("Floor", null, 0, -4.25f, "Ground"), 10000, 1.5f);
         var tile = Make("GroundTile", null, 0, 0, "Ground");
-        Box(tile, 2, 1.5f);
         var ground = Make("Ground").AddComponent<GroundGroupControl>();
         ground.cloneGO = Engine.Prefab(tile);
         ground.size = 2;
