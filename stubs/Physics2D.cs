@@ -32,6 +32,8 @@ namespace UnityEngine
         public static Vector2 gravity = new Vector2(0, -9.81f);
         // Boxes this close count as touching, as the engine's contact offset.
         const float ContactOffset = 0.01f;
+        // The engine's default friction: a body resting on a collider slows by this times gravity.
+        const float Friction = 0.4f;
         static Dictionary<(BoxCollider2D, BoxCollider2D), bool> contacts = new Dictionary<(BoxCollider2D, BoxCollider2D), bool>();
 
         struct Box
@@ -84,7 +86,7 @@ namespace UnityEngine
             // The deepest contacts first, so a body resting across two tiles is lifted by the one
             // it stands on and not pushed sideways by the other.
             solid.Sort((x, y) => y.area.CompareTo(x.area));
-            foreach (var s in solid) PushOut(s.box, s.body, s.wall);
+            foreach (var s in solid) PushOut(s.box, s.body, s.wall, dt);
 
             foreach (var pair in contacts)
                 if (!touching.TryGetValue(pair.Key, out var trigger) || trigger != pair.Value)
@@ -120,8 +122,11 @@ namespace UnityEngine
             return xAxis ? Mathf.Min(a.maxX, b.maxX) - Mathf.Max(a.minX, b.minX) : Mathf.Min(a.maxY, b.maxY) - Mathf.Max(a.minY, b.minY);
         }
 
-        /// <summary>Moves the body out along the axis of least overlap and stops its velocity into the wall.</summary>
-        static void PushOut(BoxCollider2D box, Rigidbody2D body, BoxCollider2D wall)
+        /// <summary>
+        /// Moves the body out along the axis of least overlap and stops its velocity into the wall; a
+        /// body resting on top is slowed by friction.
+        /// </summary>
+        static void PushOut(BoxCollider2D box, Rigidbody2D body, BoxCollider2D wall, float dt)
         {
             Box a = BoxOf(box), b = BoxOf(wall);
             float ox = Overlap(a, b, true), oy = Overlap(a, b, false);
@@ -132,6 +137,8 @@ namespace UnityEngine
                 float dir = a.minY + a.maxY >= b.minY + b.maxY ? 1 : -1;
                 move.y = dir * oy;
                 if (body.velocity.y * dir < 0) body.velocity.y = 0;
+                float slow = Friction * Mathf.Abs(gravity.y * body.gravityScale) * dt;
+                if (dir > 0) body.velocity.x = Mathf.Abs(body.velocity.x) <= slow ? 0 : body.velocity.x - System.Math.Sign(body.velocity.x) * slow;
             }
             else
             {

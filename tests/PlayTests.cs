@@ -312,6 +312,7 @@ public class PlayTests
     {
         Play.Level();
         HeroInfo.IsReborn = true;
+        Play.Axis(-1, 0);
         Assert.True(Play.Until(() => Play.Foes().Count >= 2));
         EnemyInfo.AddBoss = true;
         EnemyInfo.NumberBoss = 3;
@@ -327,6 +328,7 @@ public class PlayTests
         Assert.Equal(1000 + pay, HeroInfo.Score);
         Assert.Equal(cameraX, Camera.main.transform.position.x);
         Assert.True(Hero.Instance.transform.position.x < cameraX - 1);
+        Assert.Equal(0, Play.Velocity(Hero.Instance).x);
         Assert.True(Play.Until(() => Engine.sceneName == "GamePlay_2", 10));
         Play.Wait(0.1f);
         Assert.Equal(2, HeroInfo.Level);
