@@ -10,8 +10,8 @@ namespace UnityEngine
         {
             get
             {
-                foreach (var go in Engine.Live())
-                    if (go.tag == "MainCamera" && go.GetComponent<Camera>() is Camera camera) return camera;
+                foreach (var camera in FindObjectsOfType<Camera>())
+                    if (camera.gameObject.tag == "MainCamera") return camera;
                 return null;
             }
         }

@@ -44,7 +44,7 @@ namespace UnityEngine
             var copy = CopyTree(source, null, map);
             copy.name = source.name + "(Clone)";
             copy.transform.localPosition = source.transform.position;
-            foreach (var pair in new List<KeyValuePair<Object, Object>>(map))
+            foreach (var pair in map)
             {
                 if (pair.Key is Component c && !(c is Transform))
                 {

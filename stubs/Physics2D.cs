@@ -45,22 +45,14 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            var live = Engine.Live();
-            var colliders = new List<(BoxCollider2D box, Rigidbody2D body)>();
-            foreach (var go in live)
+            foreach (var rb in Object.FindObjectsOfType<Rigidbody2D>())
             {
-                foreach (var c in go.components)
-                {
-                    if (c is Rigidbody2D rb)
-                    {
-                        if (!rb.isKinematic) rb.velocity += gravity * rb.gravityScale * dt;
-                        go.transform.position += (Vector3)(rb.velocity * dt);
-                    }
-                }
+                if (!rb.isKinematic) rb.velocity += gravity * rb.gravityScale * dt;
+                rb.transform.position += (Vector3)(rb.velocity * dt);
             }
-            foreach (var go in live)
-                foreach (var c in go.components)
-                    if (c is BoxCollider2D box && box.enabled) colliders.Add((box, BodyOf(go)));
+            var colliders = new List<(BoxCollider2D box, Rigidbody2D body)>();
+            foreach (var box in Object.FindObjectsOfType<BoxCollider2D>())
+                if (box.enabled) colliders.Add((box, BodyOf(box.gameObject)));
 
             var touching = new Dictionary<(BoxCollider2D, BoxCollider2D), bool>();
             var solid = new List<(BoxCollider2D box, Rigidbody2D body, BoxCollider2D wall, float area)>();
