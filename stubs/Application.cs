@@ -1,6 +1,9 @@
-// Stand-in for the Unity engine (not the engine itself): Application and the Android bridge. Nothing
-// leaves this machine: URLs, Quit and Android calls are printed.
+// Stand-in for the Unity engine (not the engine itself): Application, the Android bridge and the loader of
+// the iPhone plugin's stand-in. Nothing leaves this machine: URLs, Quit, Android and iPhone calls are printed.
 using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Runtime.Loader;
 
 namespace UnityEngine
 {
@@ -13,6 +16,13 @@ namespace UnityEngine
         public static string identifier = "com.example.game";
         public static string lastURL;
         public static bool quitRequested;
+
+        // The scripts read the platform before any native call, so the iPhone's calls (DllImport "__Internal")
+        // find the plugin's stand-in.
+        static Application()
+        {
+            AssemblyLoadContext.Default.ResolvingUnmanagedDll += (assembly, name) => name == "__Internal" ? IPhonePlugin.Load() : IntPtr.Zero;
+        }
 
         public static void OpenURL(string url)
         {
@@ -57,5 +67,23 @@ namespace UnityEngine
     public class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className) : base(className) { }
+    }
+
+    /// <summary>Loads the stand-in for the iPhone app's native plugin (stubs/IPhonePlugin.c), which reports each call here.</summary>
+    static class IPhonePlugin
+    {
+        delegate void Report(string name);
+        delegate void SetReport(Report report);
+        // Held here, so that the callback the library keeps is not collected.
+        static readonly Report report = name => Console.WriteLine("iPhone " + name);
+        static IntPtr handle;
+
+        public static IntPtr Load()
+        {
+            if (handle != IntPtr.Zero) return handle;
+            handle = NativeLibrary.Load(Path.Combine(AppContext.BaseDirectory, "libIPhonePlugin.so"));
+            Marshal.GetDelegateForFunctionPointer<SetReport>(NativeLibrary.GetExport(handle, "IPhonePluginSetReport"))(report);
+            return handle;
+        }
     }
 }

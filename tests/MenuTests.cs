@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -49,11 +48,15 @@ public class MenuTests
     }
 
     [Fact]
-    public void RateButtonOpensTheStorePageOnAndroidOnlyAndMarksRated()
+    public void RateButtonOpensTheStorePageOnAndroidAndTheIPhoneAndMarksRated()
     {
         Play.Scene("MainMenu");
-        Program.Click("ButtonRateClicked");
+        Assert.Equal("", Play.Output(() => Program.Click("ButtonRateClicked")));
         Assert.Null(Application.lastURL);
+        Assert.True(Common.IsRated);
+        Common.IsRated = false;
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        Assert.Equal("iPhone IOSOpenRate\n", Play.Output(() => Program.Click("ButtonRateClicked")));
         Assert.True(Common.IsRated);
         // The package name comes from the Android stand-in, which answers Application.identifier.
         Application.platform = RuntimePlatform.Android;
@@ -93,22 +96,15 @@ public class MenuTests
     [Fact]
     public void OpenShareCallsTheActivityOnAndroidOnly()
     {
-        var output = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(output);
-        try
+        var output = Play.Output(() =>
         {
             Play.Scene("MainMenu");
             Common.OpenShare("first");
             // The call reaches the Android stand-in, which prints it.
             Application.platform = RuntimePlatform.Android;
             Common.OpenShare("second");
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.DoesNotContain("OpenShare(first)", output.ToString());
-        Assert.Contains("activity.OpenShare(second)", output.ToString());
+        });
+        Assert.DoesNotContain("OpenShare(first)", output);
+        Assert.Contains("activity.OpenShare(second)", output);
     }
 }

@@ -67,6 +67,23 @@ static class Play
         return condition();
     }
 
+    /// <summary>What the stand-ins print while the action runs.</summary>
+    public static string Output(System.Action action)
+    {
+        var output = new System.IO.StringWriter();
+        var console = System.Console.Out;
+        System.Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            System.Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
     public static List<Enemy> Foes() { return new List<Enemy>(Object.FindObjectsOfType<Enemy>()).FindAll(e => !e.IsDie); }
 
     public static List<Shuriken> Shurikens(bool enemy) { return new List<Shuriken>(Object.FindObjectsOfType<Shuriken>()).FindAll(s => s.IsEnemy == enemy); }

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -99,12 +98,15 @@ public class RuleTests
     public void AnAdIsAskedForOnEveryNthCallAndOnlyOnTheIPhone()
     {
         Play.Scene("MainMenu");
-        IOSHelper.ShowCBAds("over_ss", 2);
-        IOSHelper.ShowCBAds("over_ss", 2);
+        var elsewhere = Play.Output(() =>
+        {
+            IOSHelper.ShowCBAds("over_ss", 2);
+            IOSHelper.ShowCBAds("over_ss", 2);
+        });
+        Assert.Equal("", elsewhere);
         Application.platform = RuntimePlatform.IPhonePlayer;
-        IOSHelper.ShowCBAds("over_ss", 2);
-        // The native ad call has no stand-in, so reaching it fails to load.
-        Assert.Throws<DllNotFoundException>(() => IOSHelper.ShowCBAds("over_ss", 2));
+        Assert.Equal("", Play.Output(() => IOSHelper.ShowCBAds("over_ss", 2)));
+        Assert.Equal("iPhone IOSShowCBAds\n", Play.Output(() => IOSHelper.ShowCBAds("over_ss", 2)));
         Assert.Equal(6, PlayerPrefs.GetInt("over_ss"));
     }
 
