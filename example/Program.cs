@@ -19,6 +19,8 @@ public static class Program
         PlayerPrefs.path = Path.Combine(AppContext.BaseDirectory, "playerprefs.txt");
         Scenes.Register();
         Load("MainMenu");
+        // The menu's first frame, so that the first status line shows what its Start set.
+        Engine.Frame();
         Console.WriteLine(Status());
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -34,6 +36,7 @@ public static class Program
             {
                 Console.WriteLine("? " + line + ": " + e.Message);
             }
+            if (Application.quitRequested) break;
             Console.WriteLine(Status());
         }
     }
@@ -93,9 +96,15 @@ public static class Program
     static string Status()
     {
         var s = string.Format("t={0:0.00} {1} stage={2} timeScale={3}", Time.time, Engine.sceneName, GameStage.Type, Time.timeScale);
+        if (Camera.main != null)
+            s += " camera=" + (Vector2)Camera.main.transform.position;
         var hero = Hero.Instance;
         if (hero != null)
-            s += string.Format(" hero={0} v={1} {2} {3}", (Vector2)hero.transform.position, hero.GetComponent<Rigidbody2D>().velocity, hero.stage, hero.Type);
+            s += string.Format(" hero={0} v={1} {2} {3}", (Vector2)hero.transform.position, hero.GetComponent<Rigidbody2D>().velocity, hero.stage, hero.Type)
+                + Shown("hit", hero.hitAnimation);
+        var powerUp = Object.FindObjectsOfType<PowerUp>().FirstOrDefault();
+        if (powerUp != null)
+            s += " powerUp=" + (Vector2)powerUp.transform.position;
         var control = GamePlayControl.Instance;
         if (control != null)
         {
@@ -108,6 +117,9 @@ public static class Program
             s += Shown("loading", menu.loadingGO) + " icon=" + (menu.iconSound.sprite == null ? "none" : menu.iconSound.sprite.name);
         var foes = Object.FindObjectsOfType<Enemy>().Where(e => !e.IsDie).Select(e => e.Type + ((Vector2)e.transform.position).ToString());
         s += " foes=[" + string.Join(" ", foes) + "] volume=" + AudioListener.volume;
+        var sparks = Engine.Live().Where(go => go.name == "Star(Clone)" || go.name == "Explosive(Clone)").Select(go => go.name.Replace("(Clone)", ""));
+        if (sparks.Any())
+            s += " sparks=[" + string.Join(" ", sparks) + "]";
         return s;
     }
 
