@@ -117,7 +117,8 @@ public static class Program
             s += Shown("loading", menu.loadingGO) + " icon=" + (menu.iconSound.sprite == null ? "none" : menu.iconSound.sprite.name);
         var foes = Object.FindObjectsOfType<Enemy>().Where(e => !e.IsDie).Select(e => e.Type + ((Vector2)e.transform.position).ToString());
         s += " foes=[" + string.Join(" ", foes) + "] volume=" + AudioListener.volume;
-        var sparks = Engine.Live().Where(go => go.name == "Star(Clone)" || go.name == "Explosive(Clone)").Select(go => go.name.Replace("(Clone)", ""));
+        // The Star and Explosive sparks are the objects that remove themselves.
+        var sparks = Object.FindObjectsOfType<Remove>().Select(r => r.gameObject.name.Replace("(Clone)", ""));
         if (sparks.Any())
             s += " sparks=[" + string.Join(" ", sparks) + "]";
         return s;
