@@ -79,6 +79,10 @@ public class Hero : MonoBehaviour {
     /// find the platform underfoot.
     /// </summary>
     private GameObject lastConect;
+    /// <summary>
+    /// Set while a jump windup waits, so a held up-stick starts only one Jump coroutine.
+    /// </summary>
+    private bool isWindup;
     
     public GameObject shurikenPos;
     public Vector2[] listShurikenPos;
@@ -303,8 +307,9 @@ public class Hero : MonoBehaviour {
         this.topBody.Sit();
         this.bottomBody.Sit();
         this.rigid2D.velocity = new Vector2(0, 0);
-        if (jump)
+        if (jump && !isWindup)
         {
+            isWindup = true;
             StartCoroutine(Jump(speed));
         }
     }
@@ -378,6 +383,7 @@ public class Hero : MonoBehaviour {
     private IEnumerator Jump(Vector2 speed)
     {
         yield return new WaitForSeconds(0.2f);
+        isWindup = false;
         auJump.Play();
         stage = HeroStage.Jump;
         this.topBody.ForceIde();

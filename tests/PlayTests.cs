@@ -52,9 +52,12 @@ public class PlayTests
         Assert.Equal(Hero.HeroStage.Sit, hero.stage);
         Play.Until(() => hero.stage == Hero.HeroStage.Jump);
         Assert.Equal(7.7f, Play.Velocity(hero).y, 3);
+        Play.Wait(0.1f);
+        Assert.True(Play.Velocity(hero).y < 7.7f - 0.5f);
         Play.Axis(0, 0);
-        Play.Wait(1.2f);
+        Play.Wait(1.1f);
         Assert.Equal("down1", Play.Trigger(hero.bottomBody));
+        Assert.Equal(1, hero.auJump.plays);
         Play.Until(() => hero.stage == Hero.HeroStage.Ground);
         Play.Axis(0, 1);
         Engine.Frame();
