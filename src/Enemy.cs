@@ -235,7 +235,7 @@ public class Enemy : MonoBehaviour
 	private IEnumerator CheckKnife(float delay)
 	{
 		yield return new WaitForSeconds (delay);
-        if (isConnectHero)
+        if (isConnectHero && !isDie)
         {
 			Hero.Instance.Hit (1, (transform.position + heroTransform.position) / 2.0f);
 		}
@@ -405,7 +405,7 @@ public class Enemy : MonoBehaviour
 	{
 		if (!IsBoss && coll.gameObject.tag == "Player") {
 			isConnectHero = true;
-			if (RandomKnife ()) {
+			if (!isAttack && RandomKnife ()) {
 				if (stage == EnemyStage.Ground)
 					rigid2D.velocity = new Vector2 (0.0f, rigid2D.velocity.y);
 				Knife ();
