@@ -73,12 +73,12 @@ public class EnemyBottom : MonoBehaviour
 	{
 		if (lastAnimation == AnimatorType.die)
 			return;
+		if (setLast)
+			lastAnimation = animation;
 		// The trigger is skipped when the target state is already playing, so the same pose is not
 		// restarted each frame.
 		if (IsAnimatorStage (animation))
 			return;
-		if (setLast)
-			lastAnimation = animation;
 		_animator.SetTrigger (AnimatorDefineWithType (animation).parameter);
 	}
 

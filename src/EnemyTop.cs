@@ -82,10 +82,10 @@ public class EnemyTop : MonoBehaviour
 			return;
 		if (isAttack)
 			return;
-		if (IsAnimatorStage (animation))
-			return;
 		if (setLast)
 			lastAnimation = animation;
+		if (IsAnimatorStage (animation))
+			return;
 		_animator.SetTrigger (AnimatorDefineWithType (animation).parameter);
 	}
 
