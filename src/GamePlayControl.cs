@@ -35,12 +35,13 @@ public class GamePlayControl : MonoBehaviour {
         rateGO.SetActive(false);
     }
 
-	void FixedUpdate () {
+	void Update () {
 		textScore.text = Common.TextScore (HeroInfo.Score);
 		textHeath.text = "" + HeroInfo.Heath;
 
-		// Escape only pauses during play, so it cannot pause the start screen or game over.
-		if (Input.GetKeyDown(KeyCode.Escape)) {
+		// Escape is read every frame, since a key-down lasts one frame. It only pauses during play
+		// and while time runs, so it cannot pause the start screen, the pause panel or game over.
+		if (Input.GetKeyDown(KeyCode.Escape) && Time.timeScale > 0) {
 			if (GameStage.IsPlaying ()) {
 				Pause ();
 			}
