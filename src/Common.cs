@@ -18,8 +18,7 @@ public static class Common
         get
         {
             var height = Camera.main.orthographicSize;
-            Vector2 screenSize = new Vector2(Screen.width * height / Screen.height, height);
-            return screenSize;
+            return new Vector2(Screen.width * height / Screen.height, height);
         }
     }
 
@@ -32,8 +31,7 @@ public static class Common
         }
         get
         {
-            var state = PlayerPrefs.GetInt(kAudioKey);
-            return state == 0;
+            return PlayerPrefs.GetInt(kAudioKey) == 0;
         }
     }
 
@@ -46,8 +44,7 @@ public static class Common
         get
         {
             // A missing key reads as 0, so the game counts as not rated.
-            var state = PlayerPrefs.GetInt(kRateKey);
-            return state == 1;
+            return PlayerPrefs.GetInt(kRateKey) == 1;
         }
     }
 
@@ -55,8 +52,7 @@ public static class Common
     {
         get
         {
-            var score = PlayerPrefs.GetInt(kHighScoreKey);
-            return score;
+            return PlayerPrefs.GetInt(kHighScoreKey);
         }
         set
         {
@@ -68,8 +64,7 @@ public static class Common
     {
         get
         {
-            var count = PlayerPrefs.GetInt(kGameOverCount);
-            return count;
+            return PlayerPrefs.GetInt(kGameOverCount);
         }
         set
         {

@@ -95,8 +95,7 @@ public class Enemy : MonoBehaviour
 
 		if (!IsBoss && isBig) {
 			itemReward = ItemReward.None;
-			float rd = Random.Range (0.0f, 100.0f);
-			if (rd < 10) {
+			if (Random.Range (0.0f, 100.0f) < 10) {
 				itemReward = ItemReward.PowerUp;
 			}
 		}
@@ -300,12 +299,8 @@ public class Enemy : MonoBehaviour
 		gShuriken.transform.localScale = new Vector3 (0.5f, 0.5f, 0.5f);
 		Shuriken script = gShuriken.GetComponent<Shuriken> ();
 
-		int power = 1;
-		if (isBig)
-			power = 2;
 		script.StartFly (Common.RotateDegrees(arrow, degree));
 		script.IsEnemy = true;
-		script.Power = power;
 		// A boss sets the power to 3 here; otherwise it is 2 for big foes and 1 for the rest.
 		if (IsBoss) {
 			script.Power = 3;
@@ -336,11 +331,9 @@ public class Enemy : MonoBehaviour
 		Vector3 posHero = heroTransform.position;
 
 		if (posHero.y > 1.5f) {
-			float randY = Random.Range (posCamera.y + 0.5f * Common.ScreenSize.y, posCamera.y + 2.0f * Common.ScreenSize.y);
-			position.y = randY;
+			position.y = Random.Range (posCamera.y + 0.5f * Common.ScreenSize.y, posCamera.y + 2.0f * Common.ScreenSize.y);
 		} else {
-			float numY = Random.Range (posCamera.y - 0.5f * Common.ScreenSize.y, posCamera.y + 2.0f * Common.ScreenSize.y);
-			position.y = numY;
+			position.y = Random.Range (posCamera.y - 0.5f * Common.ScreenSize.y, posCamera.y + 2.0f * Common.ScreenSize.y);
 		}
 		if (position.y > posCamera.y + Common.ScreenSize.y) {
 			position.x = Random.Range (posCamera.x - Common.ScreenSize.x, posCamera.x + Common.ScreenSize.x);
@@ -381,8 +374,7 @@ public class Enemy : MonoBehaviour
 					// Facing the same way as the hero's offset means facing away from him, since a
 					// positive scale faces left. That case gets a 1 in 5 chance to turn.
 					if (dt * transform.localScale.x > 0) {
-						int random1 = Random.Range (0, 5);
-						if (random1 < 1)
+						if (Random.Range (0, 5) < 1)
 							transform.localScale = new Vector3 (-transform.localScale.x, 1, 1);
 					}
 				}
@@ -429,8 +421,7 @@ public class Enemy : MonoBehaviour
 	/// </summary>
 	private bool RandomKnife()
 	{
-		int i = Random.Range (0, 5);
-		return i > 1;
+		return Random.Range (0, 5) > 1;
 	}
 
 	/// <summary>
@@ -554,7 +545,7 @@ public class Enemy : MonoBehaviour
 		// Only one power-up can be shown at a time. It is placed at a random spot around the
 		// camera, not where the foe fell.
 		if(!PowerUp.isShowPowerUp){
-			GameObject go = Instantiate (Resources.Load<GameObject> ("Prefab/PowerUp")) as GameObject;
+			GameObject go = Instantiate (Resources.Load<GameObject> ("Prefab/PowerUp"));
 			Vector3 pos = transform.position;
 			Vector2 posCamera = Camera.main.transform.position;
 			pos.x = Random.Range (posCamera.x - 0.7f * Common.ScreenSize.x, posCamera.x + 0.7f * Common.ScreenSize.x);
@@ -575,7 +566,6 @@ public class Enemy : MonoBehaviour
 	public void Hit(int power, Vector3 position, bool showStar = false) {
 		if (isDie)
 			return;
-		float dt = transform.localScale.x * (heroTransform.position.x - transform.position.x);
         heath -- ;
 
         if (heath <= 0)

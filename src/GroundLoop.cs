@@ -24,8 +24,7 @@ public class GroundLoop : MonoBehaviour {
     {
         if(loopTranfrom.Count > 0)
         {
-            Transform child;
-            child = loopTranfrom[0];
+            Transform child = loopTranfrom[0];
             if (RemoveGameObject(child))
             {
                 loopTranfrom.RemoveAt(0);

@@ -129,8 +129,7 @@ public class Hero : MonoBehaviour {
             {
                 Vector3 newVec = transform.position;
                 newVec.x = Camera.main.transform.position.x - Common.ScreenSize.x - 2f;
-                Vector3 vec = Vector3.MoveTowards(transform.position, newVec, 2f * Time.deltaTime);
-                transform.position = vec;
+                transform.position = Vector3.MoveTowards(transform.position, newVec, 2f * Time.deltaTime);
 
                 transform.localScale = new Vector3(1f, 1f, 1f);
                 topBody.Run();

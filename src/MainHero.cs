@@ -31,8 +31,7 @@ public class MainHero : MonoBehaviour {
 		bottomBody.Sit ();
 
 		// Faces the hero toward the centre: negative x gives a mirrored scale of -1.
-		Vector3 scale = new Vector3 (transform.position.x < 0 ? -1 : 1, 1, 1);
-		transform.localScale = scale;
+		transform.localScale = new Vector3 (transform.position.x < 0 ? -1 : 1, 1, 1);
 	}
 
 	//Jump
