@@ -131,7 +131,7 @@ public class EnemyBottom : MonoBehaviour
 	/// </summary>
 	public void UpdateAnimation(string path)
 	{
-		Animator _animator = GetComponent<Animator> ();
-		_animator.runtimeAnimatorController = Resources.Load<RuntimeAnimatorController> (path);
+		Animator animator = GetComponent<Animator> ();
+		animator.runtimeAnimatorController = Resources.Load<RuntimeAnimatorController> (path);
 	}
 }

@@ -33,19 +33,19 @@ public class EnemyGroup : MonoBehaviour {
 	{
 		if (listEnemys.Count < maxEnemy) {
 			int randomType = Random.Range (0, listGORandoms.Count);
-			GameObject go = Instantiate (listGORandoms [randomType]) as GameObject;
+			GameObject go = Instantiate (listGORandoms [randomType]);
 			go.transform.parent = transform;
 			listEnemys.Add (go);
 			//Boss1 & Boss2
-			int type = Random.Range (0, 2);
+			Enemy.EnemyType type = (Enemy.EnemyType)Random.Range (0, 2);
 			if (EnemyInfo.AddBoss) {
-				type = EnemyInfo.NumberBoss > 2 ? 4 : 3;
+				type = EnemyInfo.NumberBoss > 2 ? Enemy.EnemyType.Boss2 : Enemy.EnemyType.Boss1;
 				EnemyInfo.AddBoss = false;
 				EnemyInfo.NumberBoss ++;
 				EnemyInfo.IsBoss = true;
 			}
 			Enemy objEnemy = go.GetComponent<Enemy> ();
-			objEnemy.Type = (Enemy.EnemyType)type;
+			objEnemy.Type = type;
 		}
 	}
 }

@@ -128,8 +128,8 @@ public class EnemyTop : MonoBehaviour
 
 	public void UpdateAnimation(string path)
 	{
-		Animator _animator = GetComponent<Animator> ();
-		_animator.runtimeAnimatorController = Resources.Load<RuntimeAnimatorController> (path);
+		Animator animator = GetComponent<Animator> ();
+		animator.runtimeAnimatorController = Resources.Load<RuntimeAnimatorController> (path);
 	}
 
 	public bool IsAttack

@@ -26,8 +26,7 @@ public class MainCamera : MonoBehaviour
         if(GameStage.Type == GameStageType.NextLevel)
         {
             heroTransform = Hero.Instance.transform;
-            var nextPos = transform.position;
-            var pos = nextPos;
+            var pos = transform.position;
             // Bounds apply only on levels 0, 1 and 4; other levels are unbounded.
             if(level <= 1 || level == 4)
             {
@@ -42,28 +41,28 @@ public class MainCamera : MonoBehaviour
             return;
         heroTransform = Hero.Instance.transform;
         var storePos = transform.position;
-        var nextPos2 = storePos;
+        var nextPos = storePos;
 
         // Keeps the camera within deltaX of the hero in x. With the hero at 10 and the camera at
         // 12, the camera moves to 11.
         if (storePos.x > heroTransform.position.x + deltaX)
         {
-            nextPos2.x = heroTransform.position.x + deltaX;
+            nextPos.x = heroTransform.position.x + deltaX;
         }
         if (storePos.x < heroTransform.position.x - deltaX)
         {
-            nextPos2.x = heroTransform.position.x - deltaX;
+            nextPos.x = heroTransform.position.x - deltaX;
         }
         if (level <= 1 || level == 4)
         {
 			
             // Clamping comes after the dead zone, so on bounded levels the bounds win over
             // following the hero.
-            nextPos2.x = Mathf.Min(maxPosition.x, Mathf.Max(minPosition.x, nextPos2.x));
+            nextPos.x = Mathf.Min(maxPosition.x, Mathf.Max(minPosition.x, nextPos.x));
         
-            nextPos2.y = Mathf.Min(maxPosition.y, Mathf.Max(minPosition.y, heroTransform.position.y));
+            nextPos.y = Mathf.Min(maxPosition.y, Mathf.Max(minPosition.y, heroTransform.position.y));
         }
-        transform.position = nextPos2;
+        transform.position = nextPos;
     }
 
     public void ChangeSound()
