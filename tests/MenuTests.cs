@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>The main menu's jobs, and the calls that no script makes.</summary>
+/// <summary>What the main menu does, and the calls that no script makes.</summary>
 public class MenuTests
 {
     static CanvasMainMenu Menu() { return Object.FindObjectsOfType<CanvasMainMenu>()[0]; }

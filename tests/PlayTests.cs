@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>The jobs of the play scenes, one test each.</summary>
+/// <summary>What the play scenes do, one test each.</summary>
 public class PlayTests
 {
     [Fact]
